@@ -11,7 +11,6 @@ namespace Renga
     /// </summary>
     [ComImport()]
     [Guid("2E341E2E-923B-47AC-9777-919AF8B6FDF5")]
-    [TypeIdentifier()]
     public interface IDropDownButton
     {
         

@@ -11,7 +11,6 @@ namespace Renga
     /// </summary>
     [ComImport()]
     [Guid("014033F6-309E-4B26-8F33-AEFA157058DD")]
-    [TypeIdentifier()]
     public interface IEntity
     {
         

@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("6D193059-9942-488E-8667-E39E4FDB448E")]
-    [TypeIdentifier()]
     public interface IEntityCollection
     {
         

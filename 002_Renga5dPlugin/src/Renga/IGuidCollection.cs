@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("EE27E9F3-F775-4AD4-841A-55AA500006FA")]
-    [TypeIdentifier()]
     public interface IGuidCollection
     {
         

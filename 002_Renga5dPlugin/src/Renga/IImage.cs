@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("38BD3999-A5F5-4B19-A59B-99E5C41BED1D")]
-    [TypeIdentifier()]
     public interface IImage
     {
         

@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("B8CFC5C9-1DE8-4A98-9084-107793849C9F")]
-    [TypeIdentifier()]
     public interface ILayer
     {
         

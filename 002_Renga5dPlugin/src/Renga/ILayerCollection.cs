@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("C1C6924E-6B1B-4626-A392-2151E1DCE223")]
-    [TypeIdentifier()]
     public interface ILayerCollection
     {
         

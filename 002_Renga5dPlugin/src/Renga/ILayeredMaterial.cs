@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("0FA22F3E-2AB4-43A7-B122-3B59DB4FED92")]
-    [TypeIdentifier()]
     public interface ILayeredMaterial
     {
         

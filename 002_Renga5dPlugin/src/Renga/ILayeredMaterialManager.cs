@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("5CA53BEA-81DD-460C-9B37-BB352DD6A786")]
-    [TypeIdentifier()]
     public interface ILayeredMaterialManager
     {
         

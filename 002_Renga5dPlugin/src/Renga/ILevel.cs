@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("755196EF-FDE0-4504-B867-662E235009C0")]
-    [TypeIdentifier()]
     public interface ILevel
     {
         

@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("952B2E3A-0AEE-4744-9587-FF2C6BB1B388")]
-    [TypeIdentifier()]
     public interface ILevelObject
     {
         

@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("8F863F53-7D7B-47FF-B075-F048380C291E")]
-    [TypeIdentifier()]
     public interface IMaterial
     {
         

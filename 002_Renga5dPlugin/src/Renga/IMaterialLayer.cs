@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("80AB5211-ED65-4EB7-A52B-773882DC4F55")]
-    [TypeIdentifier()]
     public interface IMaterialLayer
     {
         

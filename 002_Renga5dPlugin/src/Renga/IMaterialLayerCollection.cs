@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("0A71FA66-BF5C-46D3-93D0-19EF14E0E324")]
-    [TypeIdentifier()]
     public interface IMaterialLayerCollection
     {
         

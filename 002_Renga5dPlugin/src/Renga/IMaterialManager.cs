@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("8E56B3D1-52E6-4F48-89CD-A470AE11B6CC")]
-    [TypeIdentifier()]
     public interface IMaterialManager
     {
         

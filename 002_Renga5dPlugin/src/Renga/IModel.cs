@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("6321612C-D9B0-409E-B1AC-210D1B3ED3FC")]
-    [TypeIdentifier()]
     public interface IModel
     {
         

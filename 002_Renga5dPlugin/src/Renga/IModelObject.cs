@@ -11,7 +11,6 @@ namespace Renga
     /// </summary>
     [ComImport()]
     [Guid("41D65038-B943-4BBF-BC82-0EA6CFBB8745")]
-    [TypeIdentifier()]
     public interface IModelObject
     {
         

@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("0937437D-07DC-47AC-BAAE-8DC0CF3F19D7")]
-    [TypeIdentifier()]
     public interface IModelObjectCollection
     {
         

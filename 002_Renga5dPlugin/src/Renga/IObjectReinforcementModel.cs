@@ -11,7 +11,6 @@ namespace Renga
     /// </summary>
     [ComImport()]
     [Guid("740AC9A9-5712-486E-B2B5-E3E3B88A6590")]
-    [TypeIdentifier()]
     public interface IObjectReinforcementModel
     {
         

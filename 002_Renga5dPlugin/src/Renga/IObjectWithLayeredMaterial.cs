@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("C1F50BF7-DA6E-430A-A1DA-6F7EAC914BCA")]
-    [TypeIdentifier()]
     public interface IObjectWithLayeredMaterial
     {
         

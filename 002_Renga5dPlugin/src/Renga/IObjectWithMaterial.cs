@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("E14D80B2-00C9-41F3-92D7-879BFF6CF0D0")]
-    [TypeIdentifier()]
     public interface IObjectWithMaterial
     {
         

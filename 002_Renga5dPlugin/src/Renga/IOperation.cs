@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("D4553852-96BA-4F90-A33A-5BC6C4379045")]
-    [TypeIdentifier()]
     public interface IOperation
     {
         

@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("094116C5-005E-4BDE-A147-E16BD5807364")]
-    [TypeIdentifier()]
     public interface IParameter
     {
         

@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("29CCCDC9-6440-4A72-8198-047D9006D3B8")]
-    [TypeIdentifier()]
     public interface IParameterContainer
     {
         

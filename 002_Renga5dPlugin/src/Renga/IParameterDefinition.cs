@@ -7,7 +7,6 @@ namespace Renga
     
     [ComImport()]
     [Guid("BFB03135-9584-4896-8097-05080E9DDC0D")]
-    [TypeIdentifier()]
     public interface IParameterDefinition
     {
         

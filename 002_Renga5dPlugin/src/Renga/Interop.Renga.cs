@@ -8,7 +8,7 @@ namespace Renga
     /// equivalent to the host's own interop types; the Guid and every DispId must match the host's
     /// type library or calls dispatch to the wrong member.
     /// </summary>
-    [TypeIdentifier, ComImport, Guid("0E1F3D79-34B1-47D4-83B5-2DE09BF8B719")]
+    [ComImport, Guid("0E1F3D79-34B1-47D4-83B5-2DE09BF8B719")]
     public interface IProjectInfo
     {
         [DispId(5)]
@@ -24,7 +24,7 @@ namespace Renga
     /// Members of a ComImport interface are bound by vtable slot in declaration order as well as by
     /// DispId, so reordering, inserting or removing members here shifts every later slot.
     /// </summary>
-    [TypeIdentifier, Guid("8BCCA074-D8D4-4EBB-85FF-E558DB1660ED"), ComImport]
+    [Guid("8BCCA074-D8D4-4EBB-85FF-E558DB1660ED"), ComImport]
     public interface IProperty
     {
         [DispId(1)]
@@ -86,7 +86,7 @@ namespace Renga
         double GetVolumeValue([In] VolumeUnit unit);
     }
 
-    [TypeIdentifier, Guid("F8C7F785-4DA3-4F3F-BB0D-A6E41A5B86A2"), ComImport]
+    [Guid("F8C7F785-4DA3-4F3F-BB0D-A6E41A5B86A2"), ComImport]
     public interface IPropertyContainer
     {
         /// <summary>
@@ -105,7 +105,7 @@ namespace Renga
         IGuidCollection GetIds();
     }
 
-    [TypeIdentifier, ComImport, Guid("1D239235-D8BE-4E3C-8291-81AEF7CF1F4C")]
+    [ComImport, Guid("1D239235-D8BE-4E3C-8291-81AEF7CF1F4C")]
     public interface IPropertyDescription
     {
         [DispId(1)]
@@ -113,7 +113,7 @@ namespace Renga
 
     }
 
-    [TypeIdentifier, Guid("58500A91-B7BB-4DFF-BA50-A46F28407954"), ComImport]
+    [Guid("58500A91-B7BB-4DFF-BA50-A46F28407954"), ComImport]
     public interface IPropertyManager
     {
         [DispId(2)]
@@ -157,7 +157,7 @@ namespace Renga
 
     }
 
-    [TypeIdentifier, ComImport, Guid("060AF337-D388-43DD-A1AD-5FB5C56A3564")]
+    [ComImport, Guid("060AF337-D388-43DD-A1AD-5FB5C56A3564")]
     public interface IQuantity
     {
         /// <summary>
@@ -189,7 +189,7 @@ namespace Renga
         double AsMass([In] MassUnit unit);
     }
 
-    [TypeIdentifier, Guid("C25F8E02-57B2-41AF-8E2A-93C555C7BEAD"), ComImport]
+    [Guid("C25F8E02-57B2-41AF-8E2A-93C555C7BEAD"), ComImport]
     public interface IQuantityContainer
     {
         [DispId(1)]
@@ -200,7 +200,7 @@ namespace Renga
         IQuantity Get([In] Guid Id);
     }
 
-    [TypeIdentifier, Guid("DCBD4CCB-E29B-4D86-87EA-4F8C4A667F24"), ComImport]
+    [Guid("DCBD4CCB-E29B-4D86-87EA-4F8C4A667F24"), ComImport]
     public interface IRebarStyle
     {
         [DispId(2)]
@@ -220,7 +220,7 @@ namespace Renga
 
     }
 
-    [TypeIdentifier, Guid("2F9B4D51-D10E-4D30-87B6-7AC577DC2AB9"), ComImport]
+    [Guid("2F9B4D51-D10E-4D30-87B6-7AC577DC2AB9"), ComImport]
     public interface IRebarUsage
     {
         /// <summary>
@@ -235,7 +235,7 @@ namespace Renga
         IQuantityContainer GetQuantities();
     }
 
-    [TypeIdentifier, Guid("EDC0687A-FED9-4F83-A123-9E1A7AF0B44E"), ComImport]
+    [Guid("EDC0687A-FED9-4F83-A123-9E1A7AF0B44E"), ComImport]
     public interface IRebarUsageCollection
     {
         [DispId(1)]
