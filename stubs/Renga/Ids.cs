@@ -1,4 +1,4 @@
-// Stand-in for Renga's API: the fixed ids of object types, entity types, parameters and styles.
+// Stand-in for Renga's API: the fixed ids of object types, quantities, entity types, parameters and styles.
 // The Guids are this stand-in's own.
 using System;
 
@@ -9,7 +9,53 @@ namespace Renga
     /// </summary>
     public static class ObjectTypes
     {
+        public static Guid Wall { get; } = new Guid("882EF769-779E-4F28-B947-E87BC4A3CC73");
+        public static Guid Column { get; } = new Guid("3FD9C341-0553-4C8B-8167-61AC627239B9");
+        public static Guid Beam { get; } = new Guid("958B780F-822D-486C-AC16-A5F71521E254");
+        public static Guid Floor { get; } = new Guid("3DCD1C08-2B38-46F7-B0C4-456D02CA4725");
+        public static Guid Roof { get; } = new Guid("B854DAD7-8BF0-4109-B3B9-DCDC7AD3018D");
+        public static Guid Opening { get; } = new Guid("2B84D13A-483D-4E05-8BBC-F27A38871DB7");
+        public static Guid Door { get; } = new Guid("E0C2DD21-D9A4-4715-B169-C34B84EEF235");
+        public static Guid Window { get; } = new Guid("4F383A07-ECB6-4E9F-8909-134146B1C823");
+        public static Guid Stair { get; } = new Guid("4A55D9BB-2622-4ADA-82E4-81DA0BBE4184");
+        public static Guid Ramp { get; } = new Guid("22154C46-1509-4ACA-A998-2B1E23A4CF3F");
+        public static Guid Railing { get; } = new Guid("F4E1A028-BAA9-4A3C-B626-9CD92C54C9BE");
+        public static Guid Room { get; } = new Guid("D26817E3-B513-490F-ADEC-0B6603B55ED4");
+        public static Guid IsolatedFoundation { get; } = new Guid("C57A13AC-4EF9-4948-BA61-62DF852E5273");
+        public static Guid WallFoundation { get; } = new Guid("7A8B366B-A0AC-4048-87E9-F26C2E8A324F");
+        public static Guid Plate { get; } = new Guid("5BFAB89C-1027-4AB4-AF90-DEB2FD4DB562");
+        public static Guid Rebar { get; } = new Guid("86CB34B1-06E8-4B1E-A44F-A5DB8A480EF9");
+        public static Guid Equipment { get; } = new Guid("B0777948-E04B-4199-8179-655F7591875C");
+        public static Guid Pipe { get; } = new Guid("602CCA13-2681-4FEC-AA2C-F998B6CF84A6");
+        public static Guid PipeFitting { get; } = new Guid("F92324C2-142B-4B6B-A62D-848E47795CD8");
+        public static Guid PipeAccessory { get; } = new Guid("4840F985-F97A-4726-92B1-DA1E1B8763EA");
+        public static Guid Duct { get; } = new Guid("0EE44875-C9EC-4044-9525-0F79C9BA8E75");
+        public static Guid DuctFitting { get; } = new Guid("52BB9A69-10EF-498E-A062-717DDDAA7915");
+        public static Guid DuctAccessory { get; } = new Guid("99ED5B2F-8DC1-46A1-9FFD-A08986F23677");
+        public static Guid MechanicalEquipment { get; } = new Guid("A452A38B-726A-4C5F-AA0A-112C3EFFED10");
+        public static Guid PlumbingFixture { get; } = new Guid("5492F309-7AF0-4DFE-8A84-7D197584C3EE");
+        public static Guid ElectricDistributionBoard { get; } = new Guid("CA3CBA9D-8445-47F2-BAB7-A28D48E934D4");
+        public static Guid LightFixture { get; } = new Guid("082EB49F-414D-4785-8513-8713FC06D4FF");
+        public static Guid WiringAccessory { get; } = new Guid("89A0ED21-BA87-4A62-BC32-2E42D9EBA6BA");
+        public static Guid ElectricCircuitLine { get; } = new Guid("CF59041F-B2E4-4350-BE2D-FD4A0C000C0A");
         public static Guid Level { get; } = new Guid("A2DC21DF-99B6-4129-BB16-F0321FF831B0");
+    }
+
+    /// <summary>
+    /// Ids of model object quantities.
+    /// </summary>
+    public static class QuantityIds
+    {
+        public static Guid NominalLength { get; } = new Guid("5E329046-C242-469A-90A4-697C87F47DAA");
+        public static Guid NominalWidth { get; } = new Guid("DAB26EAC-AC36-491F-B8B3-ACD01A10780C");
+        public static Guid NominalHeight { get; } = new Guid("69AAA154-2D33-4F31-B887-9C54D3C1FB55");
+        public static Guid NominalThickness { get; } = new Guid("28CC835B-1727-44E6-BDBC-3C0879AF0D19");
+        public static Guid NetArea { get; } = new Guid("86BF3A74-EE6B-4155-90F6-58B52C72636E");
+        public static Guid GrossArea { get; } = new Guid("8E83B4BC-B677-4400-9812-19E3348EBDC3");
+        public static Guid NetVolume { get; } = new Guid("B87C9D41-1A8F-423D-AFDC-886CA0FFBBD0");
+        public static Guid GrossVolume { get; } = new Guid("2DF2BAE5-7B15-4BA0-AE2F-5DEDF4860F66");
+        public static Guid NetMass { get; } = new Guid("5368E990-1D4F-4AD8-B369-4A92B5159AEA");
+        public static Guid Count { get; } = new Guid("D18B3E6F-82EC-4BE5-BCFB-A5558A9E5BC1");
     }
 
     /// <summary>

@@ -7,14 +7,14 @@ namespace Renga
 {
     public class ParameterContainer : IParameterContainer
     {
-        private readonly Dictionary<Guid, Parameter> _parameters = new Dictionary<Guid, Parameter>();
+        private readonly Dictionary<Guid, ObjectParameter> _parameters = new Dictionary<Guid, ObjectParameter>();
 
         /// <summary>
         /// The value's type (double, string, int or bool) gives the parameter's value type.
         /// </summary>
         public void Add(Guid id, string name, ParameterType type, object value)
         {
-            _parameters.Add(id, new Parameter(name, type, value));
+            _parameters.Add(id, new ObjectParameter(name, type, value));
         }
 
         public IGuidCollection GetIds()
@@ -28,11 +28,11 @@ namespace Renga
         public IParameter Get(Guid Id) => _parameters.TryGetValue(Id, out var parameter) ? parameter : null;
     }
 
-    public class Parameter : IParameter, IParameterDefinition
+    public class ObjectParameter : IParameter, IParameterDefinition
     {
         private readonly object _value;
 
-        internal Parameter(string name, ParameterType type, object value)
+        internal ObjectParameter(string name, ParameterType type, object value)
         {
             Name = name;
             ParameterType = type;

@@ -75,7 +75,7 @@ namespace Renga5dPlugin
             // Selected ids are filtered to int; any other object types in the selection are
             // ignored.
             var selIds = _app.Selection.GetSelectedObjects().OfType<int>();
-            var normsAndCount = _app.Project.GetNorms(selIds, useSelected: true);
+            var normsAndCount = _app.Project.GetNorms(selIds, includeIgnored: true);
             var classificatorValues = _app.Project.Model.GetObjects().GetClasstificatorValuesFromElements(selIds);
             _normsPanel.Update(normsAndCount, selIds.Count(), classificatorValues);
         }
@@ -199,7 +199,7 @@ namespace Renga5dPlugin
             // notifying the external module throws or fails.
             try
             {
-                if (!ExternalAppUtility.SendEventsExternalApp())
+                if (!ExternalAppUtility.SendEventExternalApp())
                 {
                     MessageBox.Show("Нет доступа к модулю назначения сметных норм!", "Просмотр элементов", MessageBoxButton.OK, MessageBoxImage.Information);
                 }

@@ -124,7 +124,7 @@ namespace Renga5dPlugin.Commands
         {
             // costs is a lazy query. Count and both filters below each enumerate it again, so it
             // must be repeatable.
-            var numericCosts = costs.Where(c => c.Type == CostType.Numeric);
+            var numericCosts = costs.Where(c => c.Type == CostType.Number);
             var textCosts = costs.Where(c => c.Type == CostType.Text);
             progress.CurrentProcess = "Получение сметных показателей из модели...";
             // One step per cost. Numeric and text costs together use up the whole bar.

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Valbevel.Common.Interfaces;
-using Valbevel.Common5d.Costs;
-using Valbevel.Common5d.Costs.ErrorHandling;
+using Gektor.Common.Interfaces;
+using Gektor.Common5d.Costs;
+using Gektor.Common5d.Costs.ErrorHandling;
 using Renga;
 using Renga5dPlugin.Commands;
 using Renga5dPlugin.Properties5d;
@@ -76,6 +76,7 @@ namespace Renga5dPlugin.Costs
                         RemoveCosts(iModelObj);
                     }
                 }
+                errorDetails.NoCostsApplied = !costsApplied;
                 // Saves the property ids, including those registered in this run, so later reads
                 // find them.
                 _project.SetCostsPropertyIds(_paramNames.Values.ToList());

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Valbevel.Common5d.Norms;
+using Gektor.Common5d.Norms;
 
 namespace Renga5dPlugin.Norms
 {
@@ -72,7 +72,7 @@ namespace Renga5dPlugin.Norms
             };
         }
 
-        public NormsElementProxy(Valbevel.Common5d.Norms.Element element, List<Layer> layers = null)
+        public NormsElementProxy(Gektor.Common5d.Norms.Element element, List<Layer> layers = null)
         {
             Id = element.Id;
             ElementName = element.TypeName;
@@ -89,9 +89,9 @@ namespace Renga5dPlugin.Norms
         /// <summary>
         /// Layers, name and children are not carried back to the element.
         /// </summary>
-        public Valbevel.Common5d.Norms.Element ToElement5d()
+        public Gektor.Common5d.Norms.Element ToElement5d()
         {
-            return new Valbevel.Common5d.Norms.Element
+            return new Gektor.Common5d.Norms.Element
             {
                 Id = Id,
                 Colors = Colors,

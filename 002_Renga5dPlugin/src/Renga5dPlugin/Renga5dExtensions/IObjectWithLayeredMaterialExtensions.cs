@@ -1,5 +1,4 @@
 using Renga5dPlugin.Utils;
-using Renga5dPlugin.Utils.Type;
 
 namespace Renga5dPlugin.Renga5dExtensions
 {

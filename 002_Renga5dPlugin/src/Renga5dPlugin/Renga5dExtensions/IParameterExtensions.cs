@@ -1,7 +1,6 @@
 using Gektor.Common5d.Norms;
 
 using Renga5dPlugin.Utils;
-using Renga5dPlugin.Utils.Type;
 
 namespace Renga5dPlugin.Renga5dExtensions
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Gektor.Common5d.Norms;
 
 using Renga5dPlugin.Utils;
-using Renga5dPlugin.Utils.Type;
 
 namespace Renga5dPlugin.Renga5dExtensions
 {

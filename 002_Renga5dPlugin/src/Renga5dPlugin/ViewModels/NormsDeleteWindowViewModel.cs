@@ -49,7 +49,7 @@ namespace Renga5dPlugin.ViewModels
                 {NormsSelectionMode.SelectWithout, null },
             };
             // Does nothing under the default FilterSelection type; the full list loads only once
-            // the user switches to AllSelection.
+            // the user switches to QuickSelection.
             SelectElements();
         }
 
@@ -120,7 +120,7 @@ namespace Renga5dPlugin.ViewModels
                 // raised below depend on it.
                 Set(ref _selectionType, value);
                 OnPropertyChanged(nameof(IsFilterSelectionType));
-                if(value == NormsSelectionType.AllSelection)
+                if(value == NormsSelectionType.QuickSelection)
                 {
                     // The all-elements list is queried only the first time; later switches reuse
                     // the stored list.
@@ -233,11 +233,11 @@ namespace Renga5dPlugin.ViewModels
         }
 
         /// <summary>
-        /// Loads the all-elements list only in AllSelection mode and only while it is still null.
+        /// Loads the all-elements list only in QuickSelection mode and only while it is still null.
         /// </summary>
         private void SelectElements()
         {
-            if(SelectedSelectionType == NormsSelectionType.AllSelection && _elementIds == null)
+            if(SelectedSelectionType == NormsSelectionType.QuickSelection && _elementIds == null)
             {
                 ElementIds = _project.GetWithNorms(true);
             }

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Gektor.CommonUI.Extensions;
 using Gektor.CommonUI.Controls;
 using Renga5dPlugin.ViewModels;
 using Gektor.Common5d.Utils;

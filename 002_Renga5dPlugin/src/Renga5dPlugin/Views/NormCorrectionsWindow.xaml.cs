@@ -1,5 +1,3 @@
-using Gektor.CommonUI.Extensions;
-using Renga5dPlugin.Norms.Corrections;
 using Renga5dPlugin.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
