@@ -1,6 +1,7 @@
 // Replacement of the maker's Gektor.Common5d library: reading and writing the 5D XML and costs
 // files.
 using System.IO;
+using System.Text;
 using Gektor.Common.Xml;
 using Gektor.Common5d.Costs;
 using Gektor.Common5d.Norms;
@@ -26,7 +27,8 @@ namespace Gektor.Common5d
         {
             try
             {
-                File.WriteAllText(filePath, XmlUtils.SerializeToXml(doc));
+                // The XML declares UTF-16, the encoding it was written in.
+                File.WriteAllText(filePath, XmlUtils.SerializeToXml(doc), Encoding.Unicode);
                 return true;
             }
             catch
