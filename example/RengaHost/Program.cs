@@ -42,6 +42,7 @@ namespace RengaHost
                 Console.WriteLine("Выбрано: " + string.Join(", ", app.Selection.GetSelectedObjects().Cast<int>()));
             }
 
+            app.CloseProject();
             plugin.Stop();
         }
 

@@ -68,6 +68,22 @@ namespace Renga5d.Tests
         }
 
         [Fact]
+        public void MaterialParameter_CarriesTheMaterial_OnlyForAnObjectWithOne()
+        {
+            var project = new Project();
+            var wall = project.Model.AddObject(ObjectTypes.Wall, "Стена");
+            var column = project.Model.AddObject(ObjectTypes.Column, "Колонна");
+            wall.MaterialId = project.Materials.Add(new Material { Name = "Бетон B25", Density = 2500 });
+
+            var material = wall.GetMaterialParameter(project, out var baseLayerIndex);
+            Assert.Equal(-1, baseLayerIndex);
+            Assert.Equal(Constants.MATERIAL_TYPE, material.Type);
+            Assert.Equal("Бетон B25", material.Value);
+            Assert.Equal((2500.0).ToString(), Assert.Single(material.Parameters).Value);
+            Assert.Null(column.GetMaterialParameter(project, out _));
+        }
+
+        [Fact]
         public void PropertyContainer_NeverExportsTheNorms_AndTakesARepeatedNameOnce()
         {
             var project = new Project();
