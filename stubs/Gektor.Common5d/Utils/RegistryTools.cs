@@ -6,7 +6,7 @@ namespace Gektor.Common5d.Utils
 {
     public static class RegistryTools
     {
-        internal const string ModuleKey = @"Software\Renga5d\NormsModule";
+        private const string ModuleKey = @"Software\Renga5d\NormsModule";
 
         internal static string GetValue(string name)
         {
