@@ -44,6 +44,7 @@ namespace Renga5dPlugin.Costs
                     // Replace mode clears existing cost properties before writing, so objects
                     // absent from the file lose their costs.
                     _project.RemoveCostsProperties(false);
+                    _paramNames.Clear();
                 }
                 IModelObjectCollection modelObjects = _project.Model.GetObjects();
                 foreach (Construction cons in constructions.ConstructionsList)

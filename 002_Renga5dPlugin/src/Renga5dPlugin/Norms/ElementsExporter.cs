@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using Gektor.Common;
 using Gektor.Common.Interfaces;
 using Gektor.Common5d;
 using Gektor.Common5d.Norms;
