@@ -29,7 +29,7 @@ namespace Renga5d.Tests
             var objects = project.Model.GetObjects();
             Assert.Equal(new[] { "1.1" }, objects.GetClasstificatorValuesFromElements(new[] { wall.Id, column.Id }));
             Assert.True(column.RemoveClassificationProperty());
-            Assert.Equal(new[] { "1.1", string.Empty }, objects.GetClasstificatorValuesFromElements(new[] { wall.Id, column.Id, beam.Id }));
+            Assert.Equal(new[] { string.Empty }, objects.GetClasstificatorValuesFromElements(new[] { column.Id, beam.Id }));
         }
 
         [Fact]

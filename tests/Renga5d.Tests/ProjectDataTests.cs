@@ -81,6 +81,7 @@ namespace Renga5d.Tests
             Assert.False(project.HasCosts());
             Assert.False(project.PropertyManager.IsPropertyRegistered(price));
             Assert.False(project.PropertyManager.IsPropertyRegistered(note));
+            Assert.False(project.PropertyManager.IsPropertyRegistered(Property5dIds.InternalCostsData));
             Assert.Empty(project.GetCostProperties());
         }
 
