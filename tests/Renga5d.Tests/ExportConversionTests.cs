@@ -1,6 +1,7 @@
 using Gektor.Common5d.Norms;
 using Renga;
 using Renga5dPlugin;
+using Renga5dPlugin.Norms;
 using Renga5dPlugin.Properties5d;
 using Renga5dPlugin.Renga5dExtensions;
 using Renga5dPlugin.ViewModels;
@@ -112,6 +113,23 @@ namespace Renga5d.Tests
             filter.SelectedValue = "Этаж 1";
             filter.Values = new SelectionFilter("Уровень", new[] { "Этаж 3" }).Values;
             Assert.Equal(SelectionFilter.EmptyValue, filter.SelectedValue);
+        }
+
+        [Fact]
+        public void CollectNorms_ExportsAPickedLevel_AndPassesCancellationOn()
+        {
+            var project = new Project();
+            var level = project.Model.AddLevel("Уровень 1", 0);
+            var exporter = new ElementsExporter(TestModel.Open(project));
+
+            var doc5d = exporter.CollectNorms(new List<int> { level.Id });
+            Assert.Equal(project.ProjectInfo.UniqueIdS, doc5d.Id);
+            Assert.Empty(doc5d.Elements);
+            Assert.Single(doc5d.Levels);
+
+            var progress = new Progress { Cancelled = true };
+            Assert.Throws<OperationCanceledException>(() => exporter.CollectNorms(new List<int> { level.Id }, null, progress));
+            Assert.True(progress.Finished);
         }
 
         private static Guid AddProperty(Project project, string name, PropertyType type)

@@ -1,3 +1,4 @@
+using Gektor.Common.Interfaces;
 using Gektor.Common5d.Norms;
 using Renga;
 using Renga5dPlugin;
@@ -42,5 +43,30 @@ namespace Renga5d.Tests
         }
 
         public static Norm Norm(string code) => new Norm { Code = code, Name = "Работа " + code };
+    }
+
+    /// <summary>
+    /// A progress indicator that records Finish and, once cancelled, throws as the progress dialog does.
+    /// </summary>
+    internal class Progress : IProgressIndicator
+    {
+        public bool Cancelled { get; set; }
+
+        public bool Finished { get; private set; }
+
+        public string CurrentProcess { set { } }
+
+        public int MaxValue { set { } }
+
+        public void UpdateProgress()
+        {
+            if (Cancelled) throw new OperationCanceledException();
+        }
+
+        public void ReportProgress(int value, string message)
+        {
+        }
+
+        public void Finish() => Finished = true;
     }
 }

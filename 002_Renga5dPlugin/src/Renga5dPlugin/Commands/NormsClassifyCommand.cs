@@ -89,11 +89,12 @@ namespace Renga5dPlugin.Commands
                 }
                 operation.Apply();
             }
-            finally
+            catch
             {
-                // Rollback runs even after Apply. Any exception is passed on to Execute, which
-                // logs it.
+                // Rollback runs only when the changes were not applied. The exception is passed on
+                // to Execute, which logs it.
                 operation?.Rollback();
+                throw;
             }
         }
     }

@@ -54,7 +54,7 @@ namespace Renga5dPlugin.Commands
                 proc = new Process();
                 // The help viewer is taken from the Windows system root, not from PATH.
                 proc.StartInfo.FileName = Path.Combine(windir, "hh.exe");
-                proc.StartInfo.Arguments = "-mapid " + Topics.Hlp_PluginRenga.ToString() + " " + chm;
+                proc.StartInfo.Arguments = "-mapid " + Topics.Hlp_PluginRenga.ToString() + " \"" + chm + "\"";
                 proc.Start();
             }
             finally

@@ -105,12 +105,12 @@ namespace Renga5dPlugin.Norms
 					try
 					{
 						doc5d = CollectNorms(currentSelection.ToList(), estimateNo, progress);
+						if (doc5d == null) res = Command5dResult.Failed;
 					}
 					catch (OperationCanceledException)
 					{
-						// Cancellation from the progress dialog is caught here only if it escapes
-						// CollectNorms; there any exception is logged and turned into a null
-						// document, so the result may remain Succeeded with no file written.
+						// Cancellation from the progress dialog is passed on by CollectNorms; any
+						// other error is logged there and turned into a null document.
 						res = Command5dResult.Cancelled;
 					}
 				};
@@ -133,9 +133,9 @@ namespace Renga5dPlugin.Norms
 		}
 
 		/// <summary>
-		/// Builds the 5D document from the given object ids. On any exception it logs and returns
-		/// null instead of throwing, and the progress indicator is always finished in the finally
-		/// block.
+		/// Builds the 5D document from the given object ids. Cancellation is passed on; on any other
+		/// exception it logs and returns null instead of throwing, and the progress indicator is
+		/// always finished in the finally block.
 		/// </summary>
 		public Document CollectNorms(List<int> objectIds, string estimateNo = null, IProgressIndicator progressIndicator = null)
 		{
@@ -182,6 +182,10 @@ namespace Renga5dPlugin.Norms
 				doc5d.Elements = el5ds;
 				doc5d.Levels = levels5d.Values.ToList();
 				return doc5d;
+			}
+			catch (OperationCanceledException)
+			{
+				throw;
 			}
 			catch (Exception ex)
 			{

@@ -109,10 +109,11 @@ namespace Renga5dPlugin.ViewModels
 			if (result == true)
 			{
 				// Clearing the tree first makes resetting the filter cheap, since ApplyFilter
-				// returns on null. If the same file is chosen again, Classificator does not
-				// change, so the tree stays cleared.
+				// returns on null. The path is cleared too, so choosing the same file again
+				// still rebuilds the tree.
 				Items = null;
 				NameFilter = string.Empty;
+				_classificator = null;
 				Classificator = openFileDlg.FileName;
 			}
 		}

@@ -395,6 +395,7 @@ namespace Renga5dPlugin.ViewModels
             {
                 SelectedIds = SelectedIds.Intersect(_classifierParamsDict[key]).ToList();
             }
+            else { SelectedIds = new List<int>(); }
         }
 
         private void SetEstimationNoFilter()

@@ -16,11 +16,10 @@ namespace Renga5dPlugin.Views
 		public ShowCostsView(Dictionary<string, CostInfoCounter<string>> costsSummary)
 		{
 			InitializeComponent();
-			// DataContext is set before Costs is assigned; the get-only property raises no change
-			// notification, so the binding sees the dictionary only if it is read after this
-			// constructor finishes.
-			DataContext = this;
+			// Costs is assigned before DataContext, since the get-only property raises no change
+			// notification for the binding.
 			Costs = costsSummary;
+			DataContext = this;
 		}
 
 		private void ListView_SizeChanged(object sender, SizeChangedEventArgs e)
