@@ -1,4 +1,3 @@
-using Gektor.Common.Interfaces;
 using Gektor.Common5d.Costs;
 using Gektor.Common5d.Norms;
 using Renga;
@@ -64,7 +63,8 @@ namespace Renga5d.Tests
 
             var costs = new CostsImporter(project);
             var all = costs.GetAllCosts().ToList();
-            var wallCosts = Assert.Single(all).Costs;
+            Assert.Equal(wall.UniqueIdS, Assert.Single(all).Id);
+            var wallCosts = all[0].Costs;
             Assert.Equal(new[] { "Стоимость", "Примечание" }, wallCosts.Select(c => c.DisplayName));
             Assert.Equal(CostType.Number, wallCosts[0].Type);
             Assert.Equal(1500.5, wallCosts[0].GetDoubleValue());
@@ -92,25 +92,6 @@ namespace Renga5d.Tests
             PropertiesService.AddPropertyToType(project, name, id, ObjectTypes.Wall);
             PropertiesService.AddPropertyToType(project, name, id, ObjectTypes.Column);
             return id;
-        }
-
-        private class Progress : IProgressIndicator
-        {
-            public bool Finished { get; private set; }
-
-            public string CurrentProcess { set { } }
-
-            public int MaxValue { set { } }
-
-            public void UpdateProgress()
-            {
-            }
-
-            public void ReportProgress(int value, string message)
-            {
-            }
-
-            public void Finish() => Finished = true;
         }
     }
 }

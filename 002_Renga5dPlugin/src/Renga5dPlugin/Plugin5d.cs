@@ -117,14 +117,18 @@ namespace Renga5dPlugin
         }
 
         /// <summary>
-        /// Only ProjectClose is unsubscribed here; ProjectOpened and the selection handler stay
-        /// attached to their event sources.
+        /// Detaches the handlers that Initialize attached to the event sources.
         /// </summary>
         public void Stop()
         {
             if (_appEvents != null)
             {
+                _appEvents.ProjectOpened -= OnProjectOpened;
                 _appEvents.ProjectClose -= OnProjectClose;
+            }
+            if (_selectionEvents != null)
+            {
+                _selectionEvents.ModelSelectionChanged -= OnModelSelectionChanged;
             }
             AppDomain.CurrentDomain.AssemblyResolve -= CurrentDomain_AssemblyResolve;
             UiBuilder?.Dispose();
@@ -416,12 +420,15 @@ namespace Renga5dPlugin
         private Array CreateBinaryArrayFromResourceImage(Bitmap resourceImage)
         {
             // The Bitmap is converted to a WPF source and re-encoded as PNG, since the icon is
-            // loaded as ImageFormat_PNG.
+            // loaded as ImageFormat_PNG. The source holds its own copy, so the GDI bitmap is
+            // deleted at once.
+            var hBitmap = resourceImage.GetHbitmap();
             var bitmap = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                resourceImage.GetHbitmap(),
+                hBitmap,
                 IntPtr.Zero,
                 Int32Rect.Empty,
                 System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
 
             var encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
             encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bitmap));
@@ -432,6 +439,9 @@ namespace Renga5dPlugin
                 return memoryStream.ToArray();
             }
         }
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Присвоение обработчика команде interfaceAction.

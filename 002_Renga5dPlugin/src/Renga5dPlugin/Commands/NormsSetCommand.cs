@@ -164,9 +164,9 @@ namespace Renga5dPlugin.Commands
                                                       }
 
                                                       FileUtils.TryDeleteFile(xmlFilePath);
-                                                      // The watcher is disposed only here, after the
-                                                      // import, so .ids requests are honoured for the
-                                                      // whole external session.
+                                                      // The watcher is disposed after the import, so
+                                                      // .ids requests are honoured for the whole
+                                                      // external session.
                                                       Cleanup();
                                                   });
 
@@ -174,6 +174,10 @@ namespace Renga5dPlugin.Commands
                                                   // COM and WPF UI code require.
                                                   thread.SetApartmentState(System.Threading.ApartmentState.STA);
                                                   thread.Start();
+                                              }
+                                              else
+                                              {
+                                                  Cleanup();
                                               }
                                           };
 

@@ -38,9 +38,10 @@ namespace Renga5dPlugin.Commands
                 // Get element ids
                 if (selection.Any())
                 {
-                    // Each unique id is mapped to a model id without checking that it exists in
-                    // this project.
-                    var ids = selection.Select(uid => app.Project.Model.GetIdFromUniqueId(uid)).ToArray();
+                    // Each unique id is mapped to a model id; ids with no object in this project
+                    // are dropped.
+                    var objects = app.Project.Model.GetObjects();
+                    var ids = selection.Select(uid => app.Project.Model.GetIdFromUniqueId(uid)).Where(id => objects.GetById(id) != null).ToArray();
                     app.Selection.SetSelectedObjects(ids);
                     // Ids that belong to another project give the warning branch instead of an
                     // error dialog.

@@ -80,7 +80,8 @@ namespace Renga5dPlugin.Costs
                 errorDetails.NoCostsApplied = !costsApplied;
                 // Saves the property ids, including those registered in this run, so later reads
                 // find them.
-                _project.SetCostsPropertyIds(_paramNames.Values.ToList());
+                if (!_project.SetCostsPropertyIds(_paramNames.Values.ToList()))
+                    throw new Exception("не удалось сохранить список сметных показателей");
             }
             catch (OperationCanceledException)
             {
@@ -210,7 +211,7 @@ namespace Renga5dPlugin.Costs
                     }
                 }
             }
-            return new Construction { Costs = typedCosts };
+            return new Construction { Id = modelObject.UniqueIdS, Costs = typedCosts };
         }
 
         /// <summary>

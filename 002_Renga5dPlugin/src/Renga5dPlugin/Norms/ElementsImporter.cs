@@ -195,7 +195,7 @@ namespace Renga5dPlugin.Norms
                     bool saveRes = SaveElement5dToModelObject(currentProject, element5d, modelObject, ref doNotDeleteIds);
                     saveResults.Add(saveRes);
                 }
-                if (saveResults.All(r => !r))
+                if (saveResults.Any() && saveResults.All(r => !r))
                 {
                     res = Command5dResult.Failed;
                 }

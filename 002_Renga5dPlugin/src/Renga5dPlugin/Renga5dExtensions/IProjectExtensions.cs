@@ -248,22 +248,22 @@ namespace Renga5dPlugin.Renga5dExtensions
           project.AddProjectProperty("5D: Справочник норм", Property5dIds.NormBase);
         }
 
-        // Write results are not checked here; a failed write still lets the operation be applied.
-        WritePropertyRaw(propertyContainer, Property5dIds.NormBase, metaData.NormBase);
+        // A failed write rolls the operation back and gives false.
+        var written = WritePropertyRaw(propertyContainer, Property5dIds.NormBase, metaData.NormBase);
 
         if (!propertyContainer.Contains(Property5dIds.BaseDate))
         {
           project.AddProjectProperty("5D: Дата НСБ", Property5dIds.BaseDate);
         }
 
-        WritePropertyRaw(propertyContainer, Property5dIds.BaseDate, metaData.BaseDate);
+        written &= WritePropertyRaw(propertyContainer, Property5dIds.BaseDate, metaData.BaseDate);
 
         if (!propertyContainer.Contains(Property5dIds.PriceDate))
         {
           project.AddProjectProperty("5D: Дата цен", Property5dIds.PriceDate);
         }
 
-        WritePropertyRaw(propertyContainer, Property5dIds.PriceDate, metaData.PriceDate);
+        written &= WritePropertyRaw(propertyContainer, Property5dIds.PriceDate, metaData.PriceDate);
 
         // Sections are written only when present, so an empty list leaves the earlier structure
         // untouched.
@@ -275,7 +275,13 @@ namespace Renga5dPlugin.Renga5dExtensions
             project.AddProjectProperty("5D Смета: Структура сметы", Property5dIds.Sections);
           }
 
-          WritePropertyRaw(propertyContainer, Property5dIds.Sections, sectionsXml);
+          written &= WritePropertyRaw(propertyContainer, Property5dIds.Sections, sectionsXml);
+        }
+
+        if (!written)
+        {
+          operation.Rollback();
+          return false;
         }
 
         operation.Apply();
@@ -340,9 +346,9 @@ namespace Renga5dPlugin.Renga5dExtensions
     }
 
     /// <summary>
-    /// Errors are logged and rolled back but not reported to the caller.
+    /// Errors are rolled back and give false; exceptions are logged.
     /// </summary>
-    public static void SetCostsPropertyIds(this IProject project, List<System.Guid> propertyIds)
+    public static bool SetCostsPropertyIds(this IProject project, List<System.Guid> propertyIds)
     {
       var propertyContainer = project.ProjectInfo.GetProperties();
       var operation = project.CreateOperation();
@@ -355,14 +361,22 @@ namespace Renga5dPlugin.Renga5dExtensions
           project.AddProjectProperty("5D Смета: Сметные показатели", Property5dIds.InternalCostsData);
         }
 
-        WritePropertyRaw(propertyContainer, Property5dIds.InternalCostsData, data);
+        if (!WritePropertyRaw(propertyContainer, Property5dIds.InternalCostsData, data))
+        {
+          operation.Rollback();
+          return false;
+        }
+
         operation.Apply();
       }
       catch (System.Exception e)
       {
         Log.Error(e, "Failed to write cost ids");
         operation.Rollback();
+        return false;
       }
+
+      return true;
     }
 
     /// <summary>
