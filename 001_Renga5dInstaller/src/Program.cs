@@ -94,27 +94,25 @@ namespace Renga5dInstaller
 
       // The dll must sit beside the installer and share the manifest's base name, for example
       // Renga5dPlugin.dll.
-      var dllCurruptName = Path.ChangeExtension(Constants.ManifestFileName, "dll");
-      var dllPath = Path.Combine(currentDir, dllCurruptName);
+      var dllName = Path.ChangeExtension(Constants.ManifestFileName, "dll");
+      var dllPath = Path.Combine(currentDir, dllName);
       if (!File.Exists(dllPath))
       {
         MessageBox.Show($"Dll плагина не найдена!", Constants.ProductName, MessageBoxButton.OK, MessageBoxImage.Hand);
         return null;
       }
 
-      var manifestCurruptPath = Path.Combine(currentDir, Constants.ManifestFileName);
+      var manifestPath = Path.Combine(currentDir, Constants.ManifestFileName);
 
-      if (!File.Exists(manifestCurruptPath))
+      if (!File.Exists(manifestPath))
       {
         MessageBox.Show($"Манифест плагина не найден!", Constants.ProductName, MessageBoxButton.OK, MessageBoxImage.Hand);
         return null;
       }
 
-      var manifestContent = File.ReadAllText(manifestCurruptPath);
+      var manifestContent = File.ReadAllText(manifestPath);
       // The path is inserted without XML escaping.
-      var manifestContentFinal = manifestContent.Replace("#PATH_TO_PLUGIN#", dllPath);
-
-      return manifestContentFinal;
+      return manifestContent.Replace("#PATH_TO_PLUGIN#", dllPath);
     }
 
     private static string GetCurrentDirectory()

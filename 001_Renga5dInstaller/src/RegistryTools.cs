@@ -75,7 +75,7 @@ namespace Renga5dInstaller
         // The values must be stored as DWORDs. A missing or differently typed value throws on the
         // cast, which aborts the whole scan.
         if (uninstallSubKey != null)
-          return ((int VersionMajor, int VersionMinor))(
+          return (
             (int)uninstallSubKey.GetValue("VersionMajor"),
             (int)uninstallSubKey.GetValue("VersionMinor")
             );
