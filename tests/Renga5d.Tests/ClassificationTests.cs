@@ -27,9 +27,9 @@ namespace Renga5d.Tests
             Assert.False(beam.SaveClassificationProperty("1.1"));
 
             var objects = project.Model.GetObjects();
-            Assert.Equal(new[] { "1.1" }, objects.GetClasstificatorValuesFromElements(new[] { wall.Id, column.Id }));
+            Assert.Equal(new[] { "1.1" }, objects.GetClassificatorValuesFromElements(new[] { wall.Id, column.Id }));
             Assert.True(column.RemoveClassificationProperty());
-            Assert.Equal(new[] { string.Empty }, objects.GetClasstificatorValuesFromElements(new[] { column.Id, beam.Id }));
+            Assert.Equal(new[] { string.Empty }, objects.GetClassificatorValuesFromElements(new[] { column.Id, beam.Id }));
         }
 
         [Fact]

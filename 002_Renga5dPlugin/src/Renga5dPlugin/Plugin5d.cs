@@ -76,7 +76,7 @@ namespace Renga5dPlugin
             // ignored.
             var selIds = _app.Selection.GetSelectedObjects().OfType<int>();
             var normsAndCount = _app.Project.GetNorms(selIds, includeIgnored: true);
-            var classificatorValues = _app.Project.Model.GetObjects().GetClasstificatorValuesFromElements(selIds);
+            var classificatorValues = _app.Project.Model.GetObjects().GetClassificatorValuesFromElements(selIds);
             _normsPanel.Update(normsAndCount, selIds.Count(), classificatorValues);
         }
 
@@ -137,15 +137,10 @@ namespace Renga5dPlugin
         private Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
             string assemblyName = "Gektor.Common5d.UI";
-            Assembly ret = ResolveAssemly(assemblyName, args.Name);
-
-            if (ret != null)
-                return ret;
-
-            return null;
+            return ResolveAssembly(assemblyName, args.Name);
         }
 
-        private Assembly ResolveAssemly(string assemblyName, string missingAssemblyName)
+        private Assembly ResolveAssembly(string assemblyName, string missingAssemblyName)
         {
             // Matching is case-insensitive on the name prefix, so a full display name such as
             // "Gektor.Common5d.UI, Version=..., Culture=..." also matches.
@@ -160,8 +155,7 @@ namespace Renga5dPlugin
                     string assemblyPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), $@"{assemblyName}.dll");
                     if (File.Exists(assemblyPath))
                     {
-                        var ass = Assembly.LoadFrom(assemblyPath);
-                        return ass;
+                        return Assembly.LoadFrom(assemblyPath);
                     }
                 }
             }
@@ -170,10 +164,10 @@ namespace Renga5dPlugin
 
         private void OnProjectOpened(string obj)
         {
-            string custom_data_parameter_name = Gektor.Common5d.SettingsInterop.GetClassificationParameterName();
-            if (!String.IsNullOrEmpty(custom_data_parameter_name))
+            string classificationParameterName = Gektor.Common5d.SettingsInterop.GetClassificationParameterName();
+            if (!String.IsNullOrEmpty(classificationParameterName))
             {
-                PropertiesService.ValidatePropertyName(_app.Project, custom_data_parameter_name, Property5dIds.Classification);
+                PropertiesService.ValidatePropertyName(_app.Project, classificationParameterName, Property5dIds.Classification);
             }
         }
 
@@ -484,11 +478,11 @@ namespace Renga5dPlugin
                                 break;
                         }
                     }
-                    catch (Exception e1)
+                    catch (Exception ex)
                     {
-                        Log.Error(e1, $"Ошибка выполнения команды {cmd.DisplayName}");
+                        Log.Error(ex, $"Ошибка выполнения команды {cmd.DisplayName}");
                         ui.ShowMessageBox(MessageIcon.MessageIcon_Error, Constants.ProductName,
-                            $"Ошибка при выполнении команды {cmd.DisplayName}:\n{e1.Message}");
+                            $"Ошибка при выполнении команды {cmd.DisplayName}:\n{ex.Message}");
                     }
                 }
             };

@@ -95,7 +95,7 @@ namespace Renga5dPlugin.Commands
                 // nothing.
                 IEnumerable<Cost> costs = (selectedIds.Any() ? costsImporter.GetCosts(selectedIds) : costsImporter.GetAllCosts())
                     .SelectMany(c => c.Costs);
-                return (Command5dResult.Succeeded, RetriveCostsInfo(costs, progressIndicator));
+                return (Command5dResult.Succeeded, RetrieveCostsInfo(costs, progressIndicator));
             }
             catch (OperationCanceledException)
             {
@@ -120,7 +120,7 @@ namespace Renga5dPlugin.Commands
         /// <param name="costs"></param>
         /// <param name="progress"></param>
         /// <returns></returns>
-        private Dictionary<string, CostInfoCounter<string>> RetriveCostsInfo(IEnumerable<Cost> costs, IProgressIndicator progress)
+        private Dictionary<string, CostInfoCounter<string>> RetrieveCostsInfo(IEnumerable<Cost> costs, IProgressIndicator progress)
         {
             // costs is a lazy query. Count and both filters below each enumerate it again, so it
             // must be repeatable.

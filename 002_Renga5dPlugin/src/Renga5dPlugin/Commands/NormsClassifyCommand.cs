@@ -43,7 +43,7 @@ namespace Renga5dPlugin.Commands
                 // The property name is checked before the dialog opens, so a bad setting fails
                 // before the user makes any choice.
                 PropertiesService.ValidatePropertyName(app.Project, classificationParameterName, Property5dIds.Classification);
-                List<string> classificatorsInSelection = app.Project.Model.GetObjects().GetClasstificatorValuesFromElements(selectedIds);
+                List<string> classificatorsInSelection = app.Project.Model.GetObjects().GetClassificatorValuesFromElements(selectedIds);
                 string classificatorPath = string.IsNullOrEmpty(_sessionClassificatorPath)
                     ? SettingsInterop.GetDefaultClassificatorPath()
                     : _sessionClassificatorPath;

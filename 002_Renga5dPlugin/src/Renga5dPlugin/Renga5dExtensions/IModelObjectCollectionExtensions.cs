@@ -10,7 +10,7 @@ namespace Renga5dPlugin.Renga5dExtensions
     /// <summary>
     /// The distinct norm sets of the objects; an object without one counts as an empty string.
     /// </summary>
-    public static List<string> GetClasstificatorValuesFromElements(this IModelObjectCollection objects, IEnumerable<int> ids)
+    public static List<string> GetClassificatorValuesFromElements(this IModelObjectCollection objects, IEnumerable<int> ids)
     {
       return ids.Select(id => objects.GetById(id)?.GetClassification5d() ?? string.Empty).Distinct().ToList();
     }

@@ -41,7 +41,7 @@ namespace Renga5dPlugin.ViewModels
         {
             _project = project;
             SelectByFiltersCommand = new RelayCommand(o => OnSelectByFiltersCommand());
-            DeleteFiltersSelectionCommand = new RelayCommand(o => OnDeleteFiletrsSelectionCommand(), o => CanDeleteFiltersSelection());
+            DeleteFiltersSelectionCommand = new RelayCommand(o => OnDeleteFiltersSelectionCommand(), o => CanDeleteFiltersSelection());
             _elementsCache = new Dictionary<NormsSelectionMode, List<int>>() 
             {
                 {NormsSelectionMode.SelectAll, null },
@@ -207,7 +207,7 @@ namespace Renga5dPlugin.ViewModels
             }
         }
 
-        private void OnDeleteFiletrsSelectionCommand()
+        private void OnDeleteFiltersSelectionCommand()
         {
             if(_filtersDict == null)
             {

@@ -289,10 +289,10 @@ namespace Renga5dPlugin.ViewModels
         /// <summary>
         /// Reinforcement items without norms and without parameters are left out.
         /// </summary>
-        private void UpdateReinforcementProxiesView(List<NormsElementProxy> reinforcmentElements)
+        private void UpdateReinforcementProxiesView(List<NormsElementProxy> reinforcementElements)
         {
-            var reinforcmentNorms = new List<NormsProxyViewModel>();
-            foreach (var el in reinforcmentElements)
+            var reinforcementNorms = new List<NormsProxyViewModel>();
+            foreach (var el in reinforcementElements)
             {
 
                 var elementParamVmList = new List<NormsParameterViewModel>();
@@ -309,10 +309,10 @@ namespace Renga5dPlugin.ViewModels
                 }
                 if(elementProxyViewModels.Count > 0 || elementParamVmList.Count > 0)
                 {
-                    reinforcmentNorms.Add(new NormsProxyViewModel(elementProxyViewModels, elementParamVmList, el.ElementName));
+                    reinforcementNorms.Add(new NormsProxyViewModel(elementProxyViewModels, elementParamVmList, el.ElementName));
                 }
             }
-            _reinforcementNorms = reinforcmentNorms;
+            _reinforcementNorms = reinforcementNorms;
         }
     }
 }
