@@ -25,8 +25,7 @@ namespace Renga5dPlugin.Commands
             {
                 SelectNormsViewModel vm = new SelectNormsViewModel(app.Project);
                 vm.View.SetOwner(app.GetMainWindowHandle());
-                var result = vm.ShowDialog();
-                if (!result)
+                if (!vm.ShowDialog())
                 {
                     return Command5dResult.Cancelled;
                 }
@@ -83,8 +82,7 @@ namespace Renga5dPlugin.Commands
             try
             {
                 ElementsImporter importer = new ElementsImporter(app);
-                var res = importer.ImportElementsFrom5dXml(filePath);
-                return res;
+                return importer.ImportElementsFrom5dXml(filePath);
             }
             catch (Exception ex)
             {

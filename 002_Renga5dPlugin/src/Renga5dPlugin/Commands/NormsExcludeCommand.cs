@@ -102,8 +102,8 @@ namespace Renga5dPlugin.Commands
                         // registered on their object type before norms can be saved.
                         Properties5d.PropertiesService.AddPropertyToType(project, Constants.ProductName,
                             Properties5d.Property5dIds.Internal5dData, obj.ObjectType);
-                        var imei = new List<NormsElementProxy>{ NormsElementProxy.CreateIgnoredElementProxy(obj.UniqueIdS) };
-                        obj.SaveNorms(imei);
+                        var ignoredElements = new List<NormsElementProxy>{ NormsElementProxy.CreateIgnoredElementProxy(obj.UniqueIdS) };
+                        obj.SaveNorms(ignoredElements);
                     }
                 }
 

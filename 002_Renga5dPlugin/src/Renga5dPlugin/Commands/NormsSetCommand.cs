@@ -81,8 +81,7 @@ namespace Renga5dPlugin.Commands
 
             // Succeeded here only means the external module was started; import happens later when
             // it exits.
-            var res = RunExternalApp(app, xmlFilePath) ? Command5dResult.Succeeded : Command5dResult.Failed;
-            return res;
+            return RunExternalApp(app, xmlFilePath) ? Command5dResult.Succeeded : Command5dResult.Failed;
         }
 
         /// <summary>
@@ -92,7 +91,7 @@ namespace Renga5dPlugin.Commands
         private bool RunExternalApp(Application app, string xmlFilePath)
         {
             bool result = false;
-            IntPtr ptr = IntPtr.Zero;
+            IntPtr mainWindowHandle = IntPtr.Zero;
             try
             {
                 var serverPath = RegistryTools.GetServerPathFromRegistry();
@@ -130,8 +129,8 @@ namespace Renga5dPlugin.Commands
                     return result;
                 }
 
-                ptr = process.MainWindowHandle;
-                if (ptr == IntPtr.Zero)
+                mainWindowHandle = process.MainWindowHandle;
+                if (mainWindowHandle == IntPtr.Zero)
                 {
                     return result;
                 }
@@ -141,7 +140,7 @@ namespace Renga5dPlugin.Commands
                     StartInfo =
                     {
                         FileName = serverPath,
-                        Arguments = string.Format($"{Path.GetFileName(xmlFilePath)} {ptr} Renga")
+                        Arguments = $"{Path.GetFileName(xmlFilePath)} {mainWindowHandle} Renga"
                     },
                     EnableRaisingEvents = true
                 };
@@ -279,8 +278,8 @@ namespace Renga5dPlugin.Commands
                     return result;
                 }
 
-                var ptr = process.MainWindowHandle;
-                if (ptr == IntPtr.Zero)
+                var mainWindowHandle = process.MainWindowHandle;
+                if (mainWindowHandle == IntPtr.Zero)
                 {
                     return result;
                 }
@@ -291,7 +290,7 @@ namespace Renga5dPlugin.Commands
                     StartInfo =
                     {
                         FileName = serverPath,
-                        Arguments = string.Format($"{Path.GetFileName(xmlFilePath)} {ptr} {mode}"),
+                        Arguments = $"{Path.GetFileName(xmlFilePath)} {mainWindowHandle} {mode}",
                     },
                     EnableRaisingEvents = true
                 };

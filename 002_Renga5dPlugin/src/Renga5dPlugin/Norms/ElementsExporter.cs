@@ -543,7 +543,7 @@ namespace Renga5dPlugin.Norms
 				parameters5d.AddRange(propertyContainer.ToParameters5d(existingParamNames));
 
 			if (entity is IParameterContainer parameterContainer)
-				parameters5d.AddRange(GetParameters5d(parameterContainer, out var dummy, existingParamNames));
+				parameters5d.AddRange(GetParameters5d(parameterContainer, out _, existingParamNames));
 			return parameters5d;
 		}
 

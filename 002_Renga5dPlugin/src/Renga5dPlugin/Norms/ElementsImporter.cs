@@ -260,10 +260,10 @@ namespace Renga5dPlugin.Norms
 
         private void SaveNormsToModelObject(Gektor.Common5d.Norms.Element element5d, IModelObject modelObject, bool append)
         {
-            List<NormsElementProxy> nvSerializable = GetProxyNorms(element5d, modelObject, append);
-            if (nvSerializable.Any())
+            List<NormsElementProxy> proxies = GetProxyNorms(element5d, modelObject, append);
+            if (proxies.Any())
             {
-                modelObject.SaveNorms(nvSerializable);
+                modelObject.SaveNorms(proxies);
             }
         }
 
@@ -292,8 +292,7 @@ namespace Renga5dPlugin.Norms
             }
             else
             {
-                List<NormsElementProxy> res = new List<NormsElementProxy> { new NormsElementProxy(element5d, layers) };
-                return res;
+                return new List<NormsElementProxy> { new NormsElementProxy(element5d, layers) };
             }
         }
     }

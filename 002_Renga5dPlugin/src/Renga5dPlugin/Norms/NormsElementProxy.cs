@@ -45,8 +45,7 @@ namespace Renga5dPlugin.Norms
             {
                 // Looks up the user parameter named "Смета №" by exact, case-sensitive match;
                 // empty when absent.
-                string res = UserParameters?.FirstOrDefault(p => string.Equals(p.Name, "Смета №"))?.Value;
-                return res ?? string.Empty;
+                return UserParameters?.FirstOrDefault(p => string.Equals(p.Name, "Смета №"))?.Value ?? string.Empty;
             }
         }
 

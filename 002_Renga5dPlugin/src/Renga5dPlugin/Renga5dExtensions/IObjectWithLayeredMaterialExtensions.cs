@@ -66,7 +66,7 @@ namespace Renga5dPlugin.Renga5dExtensions
       var objectLayers = layeredMaterialObject.GetLayers();
       var layeredMaterialLayers = layeredMaterial.Layers;
       // The count is read once, so the loop covers the material layers as they were at the start.
-      for (int layerIndex = layeredMaterialLayers.Count, index = 0; index < layerIndex; index++)
+      for (int layerCount = layeredMaterialLayers.Count, index = 0; index < layerCount; index++)
       {
         var materialLayer = layeredMaterialLayers.Get(index);
         var layer = new Layer

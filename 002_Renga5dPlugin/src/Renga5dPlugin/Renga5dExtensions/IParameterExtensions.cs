@@ -76,9 +76,9 @@ namespace Renga5dPlugin.Renga5dExtensions
         case ParameterType.ParameterType_Angle:
           return "градус";
         case ParameterType.ParameterType_Area:
-          return "м2";
+          return Constants.AREA_DEFAULT_UNIT;
         case ParameterType.ParameterType_Volume:
-          return "м3";
+          return Constants.VOLUME_DEFAULT_UNIT;
         case ParameterType.ParameterType_Mass:
           return "кг";
         default:

@@ -192,7 +192,7 @@ namespace Renga5dPlugin.ViewModels
 			}
 
 			var keyListIn = _rengaElementClassificationKeys.ToList();
-			var keyListOut = new System.Collections.Generic.List<string>();
+			var keyListOut = new List<string>();
 			foreach (var item in classificationTree)
 			{
 				item.UpdateClassificationList(ref keyListIn, ref keyListOut);
@@ -228,10 +228,10 @@ namespace Renga5dPlugin.ViewModels
 				.Select(i => new ClassificationItemViewModel(i));
 		}
 
-		private static System.Collections.Generic.List<ClassificationItem>
+		private static List<ClassificationItem>
 			ReadClassification(string classificatorName)
 		{
-			var classification = new System.Collections.Generic.List<ClassificationItem>();
+			var classification = new List<ClassificationItem>();
 			// A missing file gives an empty list rather than an exception, so the tree then holds
 			// only the "not set" entry.
 			if (!File.Exists(classificatorName))
@@ -258,7 +258,7 @@ namespace Renga5dPlugin.ViewModels
 			{
 				// A read error discards any lines already parsed and returns an empty list.
 				Log.Error(ex, @"Ошибка чтения файла классификации");
-				return new System.Collections.Generic.List<ClassificationItem>();
+				return new List<ClassificationItem>();
 			}
 
 			return classification;
@@ -304,7 +304,7 @@ namespace Renga5dPlugin.ViewModels
 		private static ObservableCollection<ClassificationItemViewModel> BuildClassificationTree(
 			IEnumerable<ClassificationItemViewModel> vmFlatCollection)
 		{
-			var knownItems = new System.Collections.Generic.List<ClassificationItemViewModel>();
+			var knownItems = new List<ClassificationItemViewModel>();
 
 			var firstItem = vmFlatCollection.FirstOrDefault();
 			if (firstItem != null)
@@ -321,9 +321,9 @@ namespace Renga5dPlugin.ViewModels
 				firstItem.Children = BuildClassificationTree(knownChildren);
 				vmFlatCollection = vmFlatCollection.SkipWhile(vm => vm.Level > topLevel);
 
-				var castTail = BuildClassificationTree(vmFlatCollection);
+				var siblings = BuildClassificationTree(vmFlatCollection);
 
-				knownItems.AddRange(castTail);
+				knownItems.AddRange(siblings);
 			}
 
 			return new ObservableCollection<ClassificationItemViewModel>(knownItems.OrderBy(vm => vm.Name));

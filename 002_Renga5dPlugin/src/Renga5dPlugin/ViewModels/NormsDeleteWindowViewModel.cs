@@ -96,14 +96,11 @@ namespace Renga5dPlugin.ViewModels
             }
         }
 
-        /// <summary>
-        /// The setter is the property below; this field holds its backing value.
-        /// </summary>
-        public bool _needToDeleteClassificatorProperty = false;
+        private bool _needToDeleteClassificatorParameter = false;
         public bool NeedToDeleteClassificatorParameter 
         {
-            get => _needToDeleteClassificatorProperty;
-            set => Set(ref _needToDeleteClassificatorProperty, value);
+            get => _needToDeleteClassificatorParameter;
+            set => Set(ref _needToDeleteClassificatorParameter, value);
         }
 
         private NormsSelectionType _selectionType = NormsSelectionType.FilterSelection;

@@ -43,7 +43,7 @@ namespace Renga5dPlugin.Commands.ViewMode
                 var projectModel = app.Project.Model;
                 // Ids are separated by a lone carriage return with none after the last one, the
                 // format this list file uses.
-                var uids = string.Join('\r'.ToString(), selection.Select(id => projectModel.GetUniqueIdFromIdS(id)));
+                var uids = string.Join("\r", selection.Select(id => projectModel.GetUniqueIdFromIdS(id)));
 
                 // The fixed name means each save overwrites the previous list.
                 File.WriteAllText(Path.Combine(Path.GetTempPath(), "5DSmetaElements.lst"), uids);
