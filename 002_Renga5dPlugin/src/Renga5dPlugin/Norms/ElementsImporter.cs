@@ -118,7 +118,7 @@ namespace Renga5dPlugin.Norms
         /// Only the first mismatch found is reported: a file-name or status warning is shown only
         /// when the document ids match. Returns false as soon as the user answers anything but Yes.
         /// </summary>
-        private bool CheckMetadata(Gektor.Common5d.Norms.Document doc5d, IProject project)
+        private bool CheckMetadata(Document doc5d, IProject project)
         {
             var md = project.GetMetaData5d();
             if (md.DocumentId != doc5d.Id)
@@ -157,7 +157,7 @@ namespace Renga5dPlugin.Norms
         /// or a missing object do not count, so a file with none that resolve still yields
         /// Succeeded.
         /// </summary>
-        private Command5dResult LoadNorms(IProject currentProject, Gektor.Common5d.Norms.Document doc5d, IProgressIndicator progressIndicator = null)
+        private Command5dResult LoadNorms(IProject currentProject, Document doc5d, IProgressIndicator progressIndicator = null)
         {
             var res = Command5dResult.Succeeded;
             SaveMetadata(currentProject, doc5d);
@@ -170,7 +170,7 @@ namespace Renga5dPlugin.Norms
                 // erase it.
                 var doNotDeleteIds = new HashSet<string>();
                 var saveResults = new List<bool>();
-                foreach (Gektor.Common5d.Norms.Element element5d in doc5d.Elements)
+                foreach (Element element5d in doc5d.Elements)
                 {
                     progressIndicator?.UpdateProgress();
                     if (string.IsNullOrEmpty(element5d.Id))
@@ -212,7 +212,7 @@ namespace Renga5dPlugin.Norms
         /// Each element is saved in its own operation, so a failure rolls back only that element
         /// and the loop goes on.
         /// </summary>
-        private bool SaveElement5dToModelObject(IProject currentProject, Gektor.Common5d.Norms.Element element5d, IModelObject modelObject, ref HashSet<string> doNotDeleteIds)
+        private bool SaveElement5dToModelObject(IProject currentProject, Element element5d, IModelObject modelObject, ref HashSet<string> doNotDeleteIds)
         {
             IOperation op = currentProject.CreateOperation();
             op.Start();
@@ -246,7 +246,7 @@ namespace Renga5dPlugin.Norms
             return true;
         }
 
-        private bool SaveMetadata(IProject project, Gektor.Common5d.Norms.Document doc5d)
+        private bool SaveMetadata(IProject project, Document doc5d)
         {
             NormsMetaData md = project.GetMetaData5d();
             // Empty strings are stored as null so unset dates and norm bases stay absent in the
@@ -258,7 +258,7 @@ namespace Renga5dPlugin.Norms
             return project.WriteMetaData5d(md);
         }
 
-        private void SaveNormsToModelObject(Gektor.Common5d.Norms.Element element5d, IModelObject modelObject, bool append)
+        private void SaveNormsToModelObject(Element element5d, IModelObject modelObject, bool append)
         {
             List<NormsElementProxy> proxies = GetProxyNorms(element5d, modelObject, append);
             if (proxies.Any())
@@ -271,7 +271,7 @@ namespace Renga5dPlugin.Norms
         /// Layers from the object's layered material are used only for a top-level element (no '#')
         /// whose own layer list is empty.
         /// </summary>
-        private List<NormsElementProxy> GetProxyNorms(Gektor.Common5d.Norms.Element element5d, IModelObject modelObject, bool append)
+        private List<NormsElementProxy> GetProxyNorms(Element element5d, IModelObject modelObject, bool append)
         {
             List<Layer> layers = element5d.GetLayers();
             if (!layers.Any() && !element5d.Id.Contains('#'))

@@ -71,7 +71,7 @@ namespace Renga5dPlugin.Norms
             };
         }
 
-        public NormsElementProxy(Gektor.Common5d.Norms.Element element, List<Layer> layers = null)
+        public NormsElementProxy(Element element, List<Layer> layers = null)
         {
             Id = element.Id;
             ElementName = element.TypeName;
@@ -88,9 +88,9 @@ namespace Renga5dPlugin.Norms
         /// <summary>
         /// Layers, name and children are not carried back to the element.
         /// </summary>
-        public Gektor.Common5d.Norms.Element ToElement5d()
+        public Element ToElement5d()
         {
-            return new Gektor.Common5d.Norms.Element
+            return new Element
             {
                 Id = Id,
                 Colors = Colors,
